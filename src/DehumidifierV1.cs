@@ -35,7 +35,7 @@ namespace Конфигуратор_FB
             {
                 // The write is started but not awaited before the using block disposes the writer.
                 // Keep this in mind before changing how or when the writer is disposed.
-                file.WriteLineAsync(data.Substring(0, data.Length - 1));
+                file.WriteLineAsync(data);
             }
         }
 
@@ -51,11 +51,11 @@ namespace Конфигуратор_FB
             // drop that handler from this map.
             ModbusParameters = new List<MODBUSParameter>
             {
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 0, count: 29, version: 0x40000000, deviceId: 112,  new MODBUSParameter.PHandler(MonLog.DataStream)),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 27, multiplier: 1, "Количество записей L", "", 0, 0xFFFF, 1),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 28, multiplier: 1, "Количество записей H", "", 0, 0xFFFF, 1),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 29, multiplier: 1, "Адрес чтения  L", "", 0, 0xFFFF, 1),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 30, multiplier: 1, "Адрес чтения  H", "", 0, 0xFFFF, 1),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, MODBUSFunctions.ForceMultipleRegisters, 0, 29, 0x40000000, 112,  new MODBUSParameter.PHandler(MonLog.DataStream)),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 27, 1, "Количество записей L", "", 0, 0xFFFF, 1),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 28, 1, "Количество записей H", "", 0, 0xFFFF, 1),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 29, 1, "Адрес чтения  L", "", 0, 0xFFFF, 1),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 30, 1, "Адрес чтения  H", "", 0, 0xFFFF, 1),
             };
 
             // MODBUS.SingleReadEnable is static and shared, so this setting affects every user of
@@ -79,54 +79,54 @@ namespace Конфигуратор_FB
             // function differs.
             ModbusParameters = new List<MODBUSParameter>
             {
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 0, count: 29, version: 0x40000000, deviceId: 112,  new MODBUSParameter.PHandler(MonLog.DataStream)),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 1, multiplier: 0.01,  "Напряжение АКБ", "В", 0, 200, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 2, multiplier: 0.01, "Приведенное напряжение АКБ", "В", 0, 200, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 3, multiplier: 0.01, "Ток линии АКБ", "А", -30, 30, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 4, multiplier: 0.1, "Температура АКБ 1", "C", -50, 100, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 5, multiplier: 0.1, "Температура АКБ 2", "C", -50, 100, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 6, multiplier: 0.1, "Температура устройства", "C", -50, 100, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 7, multiplier: 1, "Ошибки", "", 0, 0xFFFF, 5, new List<Determination>()),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 8, multiplier: 1, "Емкость батареи", "А·ч", 125, 490, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 9, multiplier: 0.000_001, "Температурный коэффициент", "В/°С", 0, 0.02, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 10, multiplier: 1, "Количество АКБ в батарее (2В)", "шт.", 1, 52, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 11, multiplier: 1, "Серийный номер батареи", "", 0, 0xFFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 12, multiplier: 1, "Тип батареи", "", 0, 0xFFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 13, multiplier: 1, "Токовый ноль АПЦ", "", 0, 0x1000, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 14, multiplier: 0.004, "Множитель напряжения", "", 0, 2, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 15, multiplier: 0.004, "Множитель тока", "", 0, 2, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, address: 16, multiplier: 1, "Код ошибки термодатчика 1", "", 0, 0xFFFF, lossless: 5, new List<Determination> { new Determination(0, "Ошибок нет", 255), new Determination(1, "Ошибка импульса сброса", 255), new Determination(2, "Ошибка CRC", 255), new Determination(3, "Ошибка выхода", 255) }, false),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, address: 17, multiplier: 1, "Код ошибки термодатчика 2", "", 0, 0xFFFF, lossless: 5, new List<Determination> { new Determination(0, "Ошибок нет", 255), new Determination(1, "Ошибка импульса сброса", 255), new Determination(2, "Ошибка CRC", 255), new Determination(3, "Ошибка выхода", 255) }, false),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, address: 18, multiplier: 1, "Код ошибки вн. термодатчика", "", 0, 0xFFFF, lossless: 5, new List<Determination> { new Determination(0, "Ошибок нет", 255), new Determination(1, "Ошибка импульса сброса", 255), new Determination(2, "Ошибка CRC", 255), new Determination(3, "Ошибка выхода", 255) }, false),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 19, multiplier: 1, "год", "", 0, 99, lossless: 10),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 20, multiplier: 1, "месяц", "", 1, 12, lossless: 10),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 21, multiplier: 1, "день", "", 1, 31, lossless: 10),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 22, multiplier: 1, "час", "", 0, 23, lossless: 10),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 23, multiplier: 1, "минута", "", 0, 59, lossless: 10),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 24, multiplier: 1, "секунда", "", 0, 59, lossless: 10),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 26, multiplier: 1, "запись времени", "", 0, 0xFFFF, lossless: 10),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 27, multiplier: 1, "Количество записей L", "", 0, 0xFFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 28, multiplier: 1, "Количество записей H", "", 0, 0xFFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 29, multiplier: 1, "Адрес чтения  L", "", 0, 0xFFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 30, multiplier: 1, "Адрес чтения  H", "", 0, 0xFFFF, lossless: 5),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, MODBUSFunctions.ForceMultipleRegisters, 0, 29, 0x40000000, 112,  new MODBUSParameter.PHandler(MonLog.DataStream)),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 1, 0.01,  "Напряжение АКБ", "В", 0, 200, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 2, 0.01, "Приведенное напряжение АКБ", "В", 0, 200, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 3, 0.01, "Ток линии АКБ", "А", -30, 30, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 4, 0.1, "Температура АКБ 1", "C", -50, 100, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 5, 0.1, "Температура АКБ 2", "C", -50, 100, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 6, 0.1, "Температура устройства", "C", -50, 100, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 7, 1, "Ошибки", "", 0, 0xFFFF, 5, new List<Determination>()),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 8, 1, "Емкость батареи", "А·ч", 125, 490, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 9, 0.000_001, "Температурный коэффициент", "В/°С", 0, 0.02, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 10, 1, "Количество АКБ в батарее (2В)", "шт.", 1, 52, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 11, 1, "Серийный номер батареи", "", 0, 0xFFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 12, 1, "Тип батареи", "", 0, 0xFFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 13, 1, "Токовый ноль АПЦ", "", 0, 0x1000, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 14, 0.004, "Множитель напряжения", "", 0, 2, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 15, 0.004, "Множитель тока", "", 0, 2, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, 16, 1, "Код ошибки термодатчика 1", "", 0, 0xFFFF, 5, new List<Determination> { new Determination(0, "Ошибок нет", 255), new Determination(1, "Ошибка импульса сброса", 255), new Determination(2, "Ошибка CRC", 255), new Determination(3, "Ошибка выхода", 255) }, false),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, 17, 1, "Код ошибки термодатчика 2", "", 0, 0xFFFF, 5, new List<Determination> { new Determination(0, "Ошибок нет", 255), new Determination(1, "Ошибка импульса сброса", 255), new Determination(2, "Ошибка CRC", 255), new Determination(3, "Ошибка выхода", 255) }, false),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, 18, 1, "Код ошибки вн. термодатчика", "", 0, 0xFFFF, 5, new List<Determination> { new Determination(0, "Ошибок нет", 255), new Determination(1, "Ошибка импульса сброса", 255), new Determination(2, "Ошибка CRC", 255), new Determination(3, "Ошибка выхода", 255) }, false),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 19, 1, "год", "", 0, 99, 10),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 20, 1, "месяц", "", 1, 12, 10),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 21, 1, "день", "", 1, 31, 10),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 22, 1, "час", "", 0, 23, 10),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 23, 1, "минута", "", 0, 59, 10),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 24, 1, "секунда", "", 0, 59, 10),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 26, 1, "запись времени", "", 0, 0xFFFF, 10),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 27, 1, "Количество записей L", "", 0, 0xFFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 28, 1, "Количество записей H", "", 0, 0xFFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 29, 1, "Адрес чтения  L", "", 0, 0xFFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 30, 1, "Адрес чтения  H", "", 0, 0xFFFF, 5),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 96, multiplier: 0, "Версия ПО", "", 0, 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 102, multiplier: 0, "Код устройства", "", 0, 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF00, multiplier: 1, "Серийный номер", "", 0, 0xFFFF, lossless: 15),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF01, multiplier: 0, "Дата выпуска", "", 0, 0xFFFF, lossless: 15),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 96, 0, "Версия ПО", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 102, 0, "Код устройства", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF00, 1, "Серийный номер", "", 0, 0xFFFF, 15),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF01, 0, "Дата выпуска", "", 0, 0xFFFF, 15),
 
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 40, multiplier: 0, "Состояние", "", 0, 0xFFFF, lossless: 5, new List<Determination>
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 40, 0, "Состояние", "", 0, 0xFFFF, 5, new List<Determination>
                 {
                     new Determination(128, "Ошибка термодатчиков", 128), new Determination(64, "Ошибка памяти", 64), new Determination(32, "Ошибка часов", 32), new Determination(16, "Перегрев", 16), new Determination(8, "Критический ток", 8),
                     new Determination(4, "Критическое напряжение", 4), new Determination(1, "Перегрузка", 3), new Determination(2, "Критическое с.", 3)}
                 ),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 41, multiplier: 1, "Балансировщик", "", 0, 0xFFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 43, multiplier: 1, "U+", "", 0, 0xFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 44, multiplier: 1, "Ihall", "", 0, 0xFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 45, multiplier: 1, "U-", "", 0, 0xFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 46, multiplier: 1, "Idir", "", 0, 0xFFF, lossless: 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 41, 1, "Балансировщик", "", 0, 0xFFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 43, 1, "U+", "", 0, 0xFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 44, 1, "Ihall", "", 0, 0xFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 45, 1, "U-", "", 0, 0xFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 46, 1, "Idir", "", 0, 0xFFF, 5),
             };
 
             // This resets the shared flag to false after this map is loaded, matching the other
@@ -148,12 +148,12 @@ namespace Конфигуратор_FB
             // port settings (0 to 31). Writing new values to these can change how the device
             // answers on the next request.
             ModbusParameters = new List<MODBUSParameter> {
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 1, multiplier: 0.1, nameRus: "Текущая влажность", nameEng: "Relative humidity", nameEsp: "Humedad actual", unitRus: "%", unitEng: "%", min: 0, max: 100, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 4, multiplier: 0.1, nameRus: "Температура воздуха в трубе", nameEng: "Air temperature in the pipe", nameEsp: "Temperatura del aire en la tubería", unitRus: "°C", unitEng: "°C", min: -60, max: 80, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 7, multiplier: 0.1, nameRus: "Температура силикагеля", nameEng: "Silica gel temperature", nameEsp: "Temperatura del gel de sílica", unitRus: "°C", unitEng: "°C", min: -60, max: 200, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 8, multiplier: 0.1, nameRus: "Температура блока управления", nameEng: "Control unit temperature", nameEsp: "Temperatura de la unidad de control", unitRus: "°C", unitEng: "°C", min: -60, max: 150, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 9, multiplier: 0.01, nameRus: "Значение аналогового выхода 1", nameEng: "Analog output 1 value", nameEsp: "Valor actual de la salida analógica 1", unitRus: "мА", unitEng: "mA", min: 0, max: 20, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 10, multiplier: 1, nameRus: "Состояние прибора", nameEng: "Device status", nameEsp: "Estado del equipo", unitRus: "", unitEng: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination> {
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 1, 0.1, "Текущая влажность", "Relative humidity", "Humedad actual", "%", "%", 0, 100, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 4, 0.1, "Температура воздуха в трубе", "Air temperature in the pipe", "Temperatura del aire en la tubería", "°C", "°C", -60, 80, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 7, 0.1, "Температура силикагеля", "Silica gel temperature", "Temperatura del gel de sílica", "°C", "°C", -60, 200, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 8, 0.1, "Температура блока управления", "Control unit temperature", "Temperatura de la unidad de control", "°C", "°C", -60, 150, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 9, 0.01, "Значение аналогового выхода 1", "Analog output 1 value", "Valor actual de la salida analógica 1", "мА", "mA", 0, 20, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 10, 1, "Состояние прибора", "Device status", "Estado del equipo", "", "", 0, 0xFFFF, 1, new List<Determination> {
                     new Determination(0, "POn"),
                     new Determination(1, "ResetDelay"),
                     new Determination(2, "StartUpTest"),
@@ -163,19 +163,19 @@ namespace Конфигуратор_FB
                     new Determination(6, "TemperatureControl"),
                     new Determination(7, "HeaterSwitchTest"),
                     new Determination(8, "Drying") }, false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 16, multiplier: 0, nameRus: "Текущий режим работы", nameEng: "Current operating mode", nameEsp: "Modo de funcionamiento", unitRus: "", unitEng: "", min: 0, max: 15, lossless: 1, determinations: new List<Determination> {
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 16, 0, "Текущий режим работы", "Current operating mode", "Modo de funcionamiento", "", "", 0, 15, 1, new List<Determination> {
                     new Determination(0x0000, "Альфа", 0x6000),
                     new Determination(0x2000, "Бетта", 0x6000),
                     new Determination(0x4000, "Цикл. (авто)", 0x6000),
                     new Determination(0x6000, "Цикл.", 0x6000),
                     new Determination(0x0000, "null", 0x1FFF)}, false),
 
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 2, multiplier: 1, nameRus: "Время с момента последнего цикла восст", nameEng: "Time after gel recovery", nameEsp: "Tiempo transcurrido desde el último ciclo de recuperación", unitRus: "ч", unitEng: "h", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 3, multiplier: 1, nameRus: "Количество циклов осушки", nameEng: "Number of drying cycles", nameEsp: "Número de ciclos de deshumidificación", unitRus: "шт.", unitEng: "pcs.", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 11, multiplier: 1, nameRus: "Среднее время цикла осушки", nameEng: "Average drying cycle time", nameEsp: "Tiempo medio del ciclo de secado", unitRus: "ч", unitEng: "h", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 14, multiplier: 1, nameRus: "Время работы с момента последнего включения", nameEng: "Current operating time", nameEsp: "Tiempo de funcionamiento desde el último encendido", unitRus: "ч", unitEng: "h", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 12, multiplier: 1, nameRus: "Общее время работы", nameEng: "Total operating time", nameEsp: "Tiempo total de funcionamiento", unitRus: "ч", unitEng: "h", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 13, multiplier: 0, nameRus: "Ошибки", nameEng: "Errors", nameEsp: "Errores", unitRus: "", unitEng: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination> {
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 2, 1, "Время с момента последнего цикла восст", "Time after gel recovery", "Tiempo transcurrido desde el último ciclo de recuperación", "ч", "h", 0, 0xFFFF, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 3, 1, "Количество циклов осушки", "Number of drying cycles", "Número de ciclos de deshumidificación", "шт.", "pcs.", 0, 0xFFFF, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 11, 1, "Среднее время цикла осушки", "Average drying cycle time", "Tiempo medio del ciclo de secado", "ч", "h", 0, 0xFFFF, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 14, 1, "Время работы с момента последнего включения", "Current operating time", "Tiempo de funcionamiento desde el último encendido", "ч", "h", 0, 0xFFFF, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 12, 1, "Общее время работы", "Total operating time", "Tiempo total de funcionamiento", "ч", "h", 0, 0xFFFF, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 13, 0, "Ошибки", "Errors", "Errores", "", "", 0, 0xFFFF, 1, new List<Determination> {
                     new Determination("HumidityFault", 4),
                     new Determination("TemperatureFault", 5),
                     new Determination("SensorsShutDown", 6),
@@ -192,34 +192,34 @@ namespace Конфигуратор_FB
                     new Determination("DACSlewActive", 1),
                     new Determination("DACOutFault", 2),
                     new Determination("DACCfgFault", 3)}, false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 5, multiplier: 0, nameRus: "Флаг потока воздуха в трубе", nameEng: "Flow flag", nameEsp: "Flag de flujo de aire en la tubería", unitRus: "", unitEng: "", min: 0, max: 1, lossless: 1, determinations: new List<Determination> { new Determination(1, "Выход") }, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 6, multiplier: 0.1, nameRus: "Макс. положительный прирост температуры в трубе", nameEng: "Max. positive temperature increase in the pipe", nameEsp: "Aumento positivo máximo de la temperatura en el tubo", unitRus: "°C", unitEng: "°C", min: -60, max: 60, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 15, multiplier: 0.01, nameRus: "Значение аналогового выхода 2", nameEng: "Analog output 2 value", nameEsp: "Valor de corriente de la salida analógica 2", unitRus: "мА", unitEng: "mA", min: 0, max: 20, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 17, multiplier: 1, nameRus: "Мощность нагрева силикагеля", nameEng: "Silica gel heating power", nameEsp: "Capacidad de calentamiento del gel de sílice", unitRus: "%", unitEng: "%", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 18, multiplier: 1, nameRus: "Мощность нагрева слива", nameEng: "Drain heating power", nameEsp: "Potencia de calentamiento del desagüe", unitRus: "%", unitEng: "%", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 19, multiplier: 1, nameRus: "Мощность нагрева БУ", nameEng: "Controller self heating power", nameEsp: "Potencia de calentamiento de la unidad de control", unitRus: "%", unitEng: "%", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 20, multiplier: 1, nameRus: "Таймер нагрева силикагеля", nameEng: "Silica gel heating timer", nameEsp: "Temporizador de calentamiento de gel de sílica", unitRus: "с", unitEng: "s", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 21, multiplier: 1, nameRus: "Таймер нагрева слива", nameEng: "Drain heating timer", nameEsp: "Temporizador de calentamiento del desagüe", unitRus: "с", unitEng: "s", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 22, multiplier: 1, nameRus: "Время после подогрева", nameEng: "Time after heating", nameEsp: "Tiempo después del calentamiento del desagüe", unitRus: "ч", unitEng: "h", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 23, multiplier: 0.1, nameRus: "Последнее изменение температуры", nameEng: "Last temperature change", nameEsp: "Último cambio de temperatura", unitRus: "°C", unitEng: "°C", min: -60, max: 60, lossless: 1, determinations: null, showInGraph: true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 5, 0, "Флаг потока воздуха в трубе", "Flow flag", "Flag de flujo de aire en la tubería", "", "", 0, 1, 1, new List<Determination> { new Determination(1, "Выход") }, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 6, 0.1, "Макс. положительный прирост температуры в трубе", "Max. positive temperature increase in the pipe", "Aumento positivo máximo de la temperatura en el tubo", "°C", "°C", -60, 60, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 15, 0.01, "Значение аналогового выхода 2", "Analog output 2 value", "Valor de corriente de la salida analógica 2", "мА", "mA", 0, 20, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 17, 1, "Мощность нагрева силикагеля", "Silica gel heating power", "Capacidad de calentamiento del gel de sílice", "%", "%", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 18, 1, "Мощность нагрева слива", "Drain heating power", "Potencia de calentamiento del desagüe", "%", "%", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 19, 1, "Мощность нагрева БУ", "Controller self heating power", "Potencia de calentamiento de la unidad de control", "%", "%", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 20, 1, "Таймер нагрева силикагеля", "Silica gel heating timer", "Temporizador de calentamiento de gel de sílica", "с", "s", 0, 0xFFFF, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 21, 1, "Таймер нагрева слива", "Drain heating timer", "Temporizador de calentamiento del desagüe", "с", "s", 0, 0xFFFF, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 22, 1, "Время после подогрева", "Time after heating", "Tiempo después del calentamiento del desagüe", "ч", "h", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 23, 0.1, "Последнее изменение температуры", "Last temperature change", "Último cambio de temperatura", "°C", "°C", -60, 60, 1, null, true),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 1, multiplier: 1, nameRus: "Режим работы", nameEng: "Operating mode", nameEsp: "Modo de funcionamiento", unitRus: "", unitEng: "", min: 0, max: 4, lossless: 60, determinations: new List<Determination> {
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 1, 1, "Режим работы", "Operating mode", "Modo de funcionamiento", "", "", 0, 4, 60, new List<Determination> {
                     new Determination(0, "Зад. перекл."),
                     new Determination(1, "Альфа"),
                     new Determination(2, "Бетта"),
                     new Determination(3, "Цикл. (авто)"),
                     new Determination(4, "Цикл.")} ),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 2, multiplier: 1, nameRus: "Порог влажности для режимов 1 и 2", nameEng: "Humidity threshold for modes 1 and 2", nameEsp: "Umbral de humedad para los modos 1 y 2", unitRus: "%", unitEng: "%", min: 50, max: 90, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 3, multiplier: 1, nameRus: "Минимальная пер. восст. для режимов 1 и 2", nameEng: "Min. recovery period for modes 1 and 2", nameEsp: "Primera recuperación mínima para los modos 1 y 2", unitRus: "ч", unitEng: "h", min: 48, max: 1000, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 4, multiplier: 1, nameRus: "Максимальная пер. восст. для режимов 1 и 2", nameEng: "Max. recovery period for modes 1 and 2", nameEsp: "Tiempo máximo de recuperación para los modos 1 y 2", unitRus: "ч", unitEng: "h", min: 168, max: 3000, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 5, multiplier: 1, nameRus: "Период восстановления для режимов 3 и 4", nameEng: "Recovery period for modes 3 and 4", nameEsp: "Periodo de recuperación para los modos 3 y 4", unitRus: "ч", unitEng: "h", min: 24, max: 3000, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 16, multiplier: 1, nameRus: "Адрес устройства", nameEng: "Device address", nameEsp: "Dirección del dispositivo", unitRus: "", unitEng: "", min: 1, max: 247, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 17, multiplier: 1, nameRus: "Скорость обмена", nameEng: "Baud rate", nameEsp: "Velocidad de comunicación del puerto", unitRus: "", unitEng: "", min: 6, max: 13, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 18, multiplier: 1, nameRus: "Дополнительные настройки порта", nameEng: "Additional port settings", nameEsp: "Ajustes adicionales del puerto", unitRus: "", unitEng: "", min: 0, max: 31, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 96, multiplier: 0, nameRus: "Версия ПО", nameEng: "Software version", nameEsp: "Versión de software", unitRus: "", unitEng: "", min: 0, max: 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 102, multiplier: 0, nameRus: "Код устройства", nameEng: "Device code", nameEsp: "Código del dispositivo", unitRus: "", unitEng: "", min: 0, max: 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF00, multiplier: 1, nameRus: "Серийный номер", nameEng: "Serial number", nameEsp: "Número de serie", unitRus: "", unitEng: "", min: 0, max: 0xFFFF, lossless: 5),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF01, multiplier: 0, nameRus: "Дата выпуска", nameEng: "Production date", nameEsp: "Fecha de emisión", unitRus: "", unitEng: "", min: 0, max: 0xFFFF, lossless: 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 2, 1, "Порог влажности для режимов 1 и 2", "Humidity threshold for modes 1 and 2", "Umbral de humedad para los modos 1 y 2", "%", "%", 50, 90, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 3, 1, "Минимальная пер. восст. для режимов 1 и 2", "Min. recovery period for modes 1 and 2", "Primera recuperación mínima para los modos 1 y 2", "ч", "h", 48, 1000, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 4, 1, "Максимальная пер. восст. для режимов 1 и 2", "Max. recovery period for modes 1 and 2", "Tiempo máximo de recuperación para los modos 1 y 2", "ч", "h", 168, 3000, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 5, 1, "Период восстановления для режимов 3 и 4", "Recovery period for modes 3 and 4", "Periodo de recuperación para los modos 3 y 4", "ч", "h", 24, 3000, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 16, 1, "Адрес устройства", "Device address", "Dirección del dispositivo", "", "", 1, 247, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 17, 1, "Скорость обмена", "Baud rate", "Velocidad de comunicación del puerto", "", "", 6, 13, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 18, 1, "Дополнительные настройки порта", "Additional port settings", "Ajustes adicionales del puerto", "", "", 0, 31, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 96, 0, "Версия ПО", "Software version", "Versión de software", "", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 102, 0, "Код устройства", "Device code", "Código del dispositivo", "", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF00, 1, "Серийный номер", "Serial number", "Número de serie", "", "", 0, 0xFFFF, 5),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF01, 0, "Дата выпуска", "Production date", "Fecha de emisión", "", "", 0, 0xFFFF, 5),
             };
 
             // This is the only map that sets SingleReadEnable to true. Switching from this device
@@ -239,44 +239,44 @@ namespace Конфигуратор_FB
             // writable in this map only.
             ModbusParameters = new List<MODBUSParameter>
             {
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 1, multiplier: 1, nameRus: "Значение тока с АЦП канала 1", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 2, multiplier: 1, nameRus: "Значение тока с АЦП канала 2", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 3, multiplier: 1, nameRus: "Время работы", unitRus: "мин.", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 4, multiplier: 0.01, nameRus: "Ограничение тока канала 1", unitRus: "А", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 5, multiplier: 0.01, nameRus: "Ограничение тока канала 2", unitRus: "А", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 7, multiplier: 0.01, nameRus: "Положительный порог перекоса канала 1", unitRus: "В", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 8, multiplier: 0.01, nameRus: "Отрицательный порог перекоса канала 1", unitRus: "В", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 9, multiplier: 0.01, nameRus: "Положительный порог перекоса канала 2", unitRus: "В", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 10, multiplier: 0.01, nameRus: "Орицательный порог перекоса канала 2", unitRus: "В", min: 0, max: 0xFFFF, lossless: 1, determinations: null, showInGraph: true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 1, 1, "Значение тока с АЦП канала 1", "", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 2, 1, "Значение тока с АЦП канала 2", "", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 3, 1, "Время работы", "мин.", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 4, 0.01, "Ограничение тока канала 1", "А", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 5, 0.01, "Ограничение тока канала 2", "А", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 7, 0.01, "Положительный порог перекоса канала 1", "В", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 8, 0.01, "Отрицательный порог перекоса канала 1", "В", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 9, 0.01, "Положительный порог перекоса канала 2", "В", 0, 0xFFFF, 1, null, true),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 10, 0.01, "Орицательный порог перекоса канала 2", "В", 0, 0xFFFF, 1, null, true),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 1, multiplier: 0.01, nameRus: "Напряжение на выходе 1", unitRus: "В", min: 0, max: 200, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 2, multiplier: 0.01, nameRus: "Напряжение АКБ", unitRus: "В", min: 0, max: 200, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 3, multiplier: 0.01, nameRus: "Напряжение на выходе 2", unitRus: "В", min: 0, max: 200, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 4, multiplier: 0.01, nameRus: "Ток линии 1", unitRus: "А", min: -30, max: 30, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 5, multiplier: 0.01, nameRus: "Ток линии АКБ", unitRus: "А", min: -30, max: 30, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 6, multiplier: 0.01, nameRus: "Ток линии 2", unitRus: "А", min: -30, max: 30, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 7, multiplier: 0.1, nameRus: "Температура 1", unitRus: "C", min: -50, max: 100, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 8, multiplier: 0.1, nameRus: "Температура 2", unitRus: "C", min: -50, max: 100, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 9, multiplier: 1, nameRus: "Состояние термодатчика 1", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination> { new Determination(0, "Ошибок нет", 255) }),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 10, multiplier: 1, nameRus: "Состояние термодатчика 2", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination> { new Determination(0, "Ошибок нет", 255) }),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 11, multiplier: 1, nameRus: "Состояние карты памяти", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination> { new Determination(0, "Ошибок нет", 255) }),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 12, multiplier: 1, nameRus: "Состояние преобразователя", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination> {
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 1, 0.01, "Напряжение на выходе 1", "В", 0, 200, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 2, 0.01, "Напряжение АКБ", "В", 0, 200, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 3, 0.01, "Напряжение на выходе 2", "В", 0, 200, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 4, 0.01, "Ток линии 1", "А", -30, 30, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 5, 0.01, "Ток линии АКБ", "А", -30, 30, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 6, 0.01, "Ток линии 2", "А", -30, 30, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 7, 0.1, "Температура 1", "C", -50, 100, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 8, 0.1, "Температура 2", "C", -50, 100, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 9, 1, "Состояние термодатчика 1", "", 0, 0xFFFF, 1, new List<Determination> { new Determination(0, "Ошибок нет", 255) }),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 10, 1, "Состояние термодатчика 2", "", 0, 0xFFFF, 1, new List<Determination> { new Determination(0, "Ошибок нет", 255) }),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 11, 1, "Состояние карты памяти", "", 0, 0xFFFF, 1, new List<Determination> { new Determination(0, "Ошибок нет", 255) }),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 12, 1, "Состояние преобразователя", "", 0, 0xFFFF, 1, new List<Determination> {
                     new Determination(0, "Ошибок нет", 255), new Determination(1, "Превышение тока", 15), new Determination(2, "Перегрев", 15), new Determination(4, "Пониженное напряжение", 15), new Determination(5, "Повышенное напряжение", 15),
                     new Determination(48, "Перекос напряжений", 240) } ),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 19, multiplier: 1, nameRus: "год", unitRus: "", min: 0, max: 99, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 20, multiplier: 1, nameRus: "месяц", unitRus: "", min: 1, max: 12, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 21, multiplier: 1, nameRus: "день", unitRus: "", min: 1, max: 31, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 22, multiplier: 1, nameRus: "час", unitRus: "", min: 0, max: 23, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 23, multiplier: 1, nameRus: "минута", unitRus: "", min: 0, max: 59, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 24, multiplier: 1, nameRus: "секунда", unitRus: "", min: 0, max: 59, lossless: 1, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 26, multiplier: 1, nameRus: "запись времени", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 19, 1, "год", "", 0, 99, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 20, 1, "месяц", "", 1, 12, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 21, 1, "день", "", 1, 31, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 22, 1, "час", "", 0, 23, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 23, 1, "минута", "", 0, 59, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 24, 1, "секунда", "", 0, 59, 1, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 26, 1, "запись времени", "", 0, 0xFFFF, 1, null),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 31, multiplier: 1, nameRus: "Номер батареи", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 31, 1, "Номер батареи", "", 0, 0xFFFF, 1, null),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 96, multiplier: 0, nameRus: "Версия ПО", unitRus: "", min: 0, max: 0xFFFF, lossless: 5, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 102, multiplier: 0, nameRus: "Код устройства", unitRus: "", min: 0, max: 0xFFFF, lossless: 5, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF00, multiplier: 1, nameRus: "Серийный номер", unitRus: "", min: 0, max: 0xFFFF, lossless: 5, determinations: null),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF01, multiplier: 0, nameRus: "Дата выпуска", unitRus: "", min: 0, max: 0xFFFF, lossless: 5, determinations: null)
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 96, 0, "Версия ПО", "", 0, 0xFFFF, 5, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 102, 0, "Код устройства", "", 0, 0xFFFF, 5, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF00, 1, "Серийный номер", "", 0, 0xFFFF, 5, null),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF01, 0, "Дата выпуска", "", 0, 0xFFFF, 5, null)
             };
 
             // This resets the shared flag to false, as the other non-dehumidifier maps do.
@@ -296,47 +296,47 @@ namespace Конфигуратор_FB
             // determinations. Keep the masks disjoint when adding states.
             ModbusParameters = new List<MODBUSParameter>
             {
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 1, multiplier: 0.002, nameRus: "Мощность индуктора", unitRus: "кВт", min: -30, max: 30, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 2, multiplier: 0.1, nameRus: "Температура сушки", unitRus: "°C", min: -10, max: 200, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 3, multiplier: 0.1, nameRus: "Напряжение на индукторе", unitRus: "В", min: 0, max: 800, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 4, multiplier: 0.01, nameRus: "Ток индуктора", unitRus: "А", min: 0, max: 600, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 5, multiplier: 0.1, nameRus: "Мгновенное напряжение индуктора", unitRus: "В", min: -800, max: 800, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 6, multiplier: 0.01, nameRus: "Мгновенный ток индуктора", unitRus: "А", min: -200, max: 200, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 7, multiplier: 1, nameRus: "Нагрузка преобразователя", unitRus: "%", min: 0, max: 800, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 8, multiplier: 0.002, nameRus: "Выходная частота", unitRus: "кГц", min: 0, max: 800, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 9, multiplier: 0.1, nameRus: "Напряжение на выпрямителе", unitRus: "В", min: -800, max: 800, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 10, multiplier: 0.1, nameRus: "Текущие задание температуры", unitRus: "°C", min: -10, max: 200, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 15, multiplier: 1, nameRus: "Состояние преобразователя", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination>
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 1, 0.002, "Мощность индуктора", "кВт", -30, 30, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 2, 0.1, "Температура сушки", "°C", -10, 200, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 3, 0.1, "Напряжение на индукторе", "В", 0, 800, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 4, 0.01, "Ток индуктора", "А", 0, 600, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 5, 0.1, "Мгновенное напряжение индуктора", "В", -800, 800, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 6, 0.01, "Мгновенный ток индуктора", "А", -200, 200, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 7, 1, "Нагрузка преобразователя", "%", 0, 800, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 8, 0.002, "Выходная частота", "кГц", 0, 800, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 9, 0.1, "Напряжение на выпрямителе", "В", -800, 800, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 10, 0.1, "Текущие задание температуры", "°C", -10, 200, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 15, 1, "Состояние преобразователя", "", 0, 0xFFFF, 1, new List<Determination>
                 {
                     new Determination(0, "Зарядка", 255), new Determination(1, "Выключен", 255), new Determination(2, "Ком. транс.", 255), new Determination(3, "Ком. пускателя", 255),
                     new Determination(4, "Поиск резонанса", 255), new Determination(5, "Работа", 255), new Determination(6, "Снятие напряжения", 255), new Determination(7, "Ошибка", 255),
                     new Determination(0x1000, "Bit_On", 0xF000), new Determination(0x0100, "IN1", 0x0F00), new Determination(0x0200, "IN2", 0x0F00), new Determination(0x0400, "IN3", 0x0F00), new Determination(0x0800, "IN4", 0x0F00)
                 }, false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 16, multiplier: 1, nameRus: "Код ошибки", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination>
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 16, 1, "Код ошибки", "", 0, 0xFFFF, 1, new List<Determination>
                 {
                     new Determination(0, "Ошибок нет", 255), new Determination(1, "Перенапряжение", 255), new Determination(2, "Превышение мощности", 255), new Determination(3, "Перегрузка по тока", 255), new Determination(4, "Утечка тока", 255),
                     new Determination(5, "Перекос фаз", 255), new Determination(6, "Перегрев", 255), new Determination(7, "Пониженное напряжение", 255)
                 }, false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 17, multiplier: 1, nameRus: "Код ошибки термодатчика", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination>
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 17, 1, "Код ошибки термодатчика", "", 0, 0xFFFF, 1, new List<Determination>
                 {
                     new Determination(0, "Ошибок нет", 255), new Determination(1, "Ошибка импульса сброса", 255), new Determination(2, "Ошибка CRC", 255), new Determination(3, "Неверная температура", 255)
                 }, false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 18, multiplier: 1, nameRus: "Состояние термодатчика", unitRus: "", min: 0, max: 10, lossless: 1, determinations: null, showInGraph: false),
-                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, address: 19, multiplier: 0.5, nameRus: "Температура преобразователя", unitRus: "°C", min: -40, max: 100, lossless: 1, determinations: null, showInGraph: false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 18, 1, "Состояние термодатчика", "", 0, 10, 1, null, false),
+                new MODBUSParameter(MODBUSFunctions.ReadInputRegisters, 19, 0.5, "Температура преобразователя", "°C", -40, 100, 1, null, false),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 1, multiplier: 0.1, nameRus: "Уставка температуры", unitRus: "°C", min: 0, max: 200, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 2, multiplier: 1, nameRus: "Бит управления", unitRus: "", min: 0, max: 1, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 3, multiplier: 0.1, nameRus: "Время выхода на температуру", unitRus: "с", min: 0, max: 600, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 4, multiplier: 1, nameRus: "Режим работы", unitRus: "", min: 0, max: 1, lossless: 60, determinations: new List<Determination>
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 1, 0.1, "Уставка температуры", "°C", 0, 200, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 2, 1, "Бит управления", "", 0, 1, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 3, 0.1, "Время выхода на температуру", "с", 0, 600, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 4, 1, "Режим работы", "", 0, 1, 60, new List<Determination>
                 {
                     new Determination(0, "Контроль мощности"), new Determination(1, "Контроль температуры")
                 }),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, address: 5, multiplier: 1, nameRus: "Уставка мощности", unitRus: "%", min: 10, max: 100, lossless: 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.ForceMultipleRegisters, 5, 1, "Уставка мощности", "%", 10, 100, 60),
 
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 96, multiplier: 0, nameRus: "Версия ПО", unitRus: "", min: 0, max: 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 102, multiplier: 0, nameRus: "Код устройства", unitRus: "", min: 0, max: 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF00, multiplier: 0, nameRus: "Серийный номер", unitRus: "", min: 0, max: 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF01, multiplier: 0, nameRus: "Дата выпуска", unitRus: "", min: 0, max: 0xFFFF, lossless: 60)
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 96, 0, "Версия ПО", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 102, 0, "Код устройства", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF00, 0, "Серийный номер", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF01, 0, "Дата выпуска", "", 0, 0xFFFF, 60)
             };
 
             // This resets the shared flag to false, as the other non-dehumidifier maps do.
@@ -355,13 +355,13 @@ namespace Конфигуратор_FB
             // full map below. A device reporting any other code gets no name from this list.
             ModbusParameters = new List<MODBUSParameter>
             {
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 96, multiplier: 0, nameRus: "Версия ПО", unitRus: "", min: 0, max: 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 102, multiplier: 0, nameRus: "Код устройства", unitRus: "", min: 0, max: 0xFFFF, lossless: 1, determinations: new List<Determination>
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 96, 0, "Версия ПО", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 102, 0, "Код устройства", "", 0, 0xFFFF, 1, new List<Determination>
                 {
                     new Determination(0x0104, "ВПН-1000"), new Determination(0x0103, "Воздухоосушитель"), new Determination(0x0303, "Индукционный инвертор")
                 }),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF00, multiplier: 0, nameRus: "Серийный номер", unitRus: "", min: 0, max: 0xFFFF, lossless: 60),
-                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, address: 0xFF01, multiplier: 0, nameRus: "Дата выпуска", unitRus: "", min: 0, max: 0xFFFF, lossless: 60)
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF00, 0, "Серийный номер", "", 0, 0xFFFF, 60),
+                new MODBUSParameter(MODBUSFunctions.ReadHoldingRegisters, MODBUSFunctions.Null, 0xFF01, 0, "Дата выпуска", "", 0, 0xFFFF, 60)
             };
         }
     }

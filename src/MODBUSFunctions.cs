@@ -42,7 +42,7 @@ namespace Конфигуратор_FB
         {
             if (RequestPacket.Length < 2)
             {
-                if (Connection.Selectlanguage == languages.RUS)
+                if (Connection.Selectlanguage == languages.RU)
                     throw new Exception("Неверный запрос Modbus");
                 else if (Connection.Selectlanguage == languages.SPA)
                     throw new Exception("Solicitud Modbus no válida");
@@ -55,7 +55,7 @@ namespace Конфигуратор_FB
                 case 0x03:
                     if (RequestPacket.Length < 6)
                     {
-                        if (Connection.Selectlanguage == languages.RUS)
+                        if (Connection.Selectlanguage == languages.RU)
                         throw new Exception("Неверный запрос Modbus");
                         else if (Connection.Selectlanguage == languages.SPA)
                             throw new Exception("Solicitud Modbus no válida");
@@ -66,7 +66,7 @@ namespace Конфигуратор_FB
                 case 0x04:
                     if (RequestPacket.Length < 6)
                     {
-                        if (Connection.Selectlanguage == languages.RUS)
+                        if (Connection.Selectlanguage == languages.RU)
                             throw new Exception("Неверный запрос Modbus");
                         else if (Connection.Selectlanguage == languages.SPA)
                             throw new Exception("Solicitud Modbus no válida");
@@ -82,7 +82,7 @@ namespace Конфигуратор_FB
                 case 0x11:
                     return 6;
                 default:
-                    if (Connection.Selectlanguage == languages.RUS)
+                    if (Connection.Selectlanguage == languages.RU)
                         throw new Exception("Неизвестный запрос Modbus: " + RequestPacket[1].ToString());
                     else if (Connection.Selectlanguage == languages.SPA)
                         throw new Exception("Solicitud Modbus desconocida: " + RequestPacket[1].ToString());

@@ -62,7 +62,7 @@ namespace Конфигуратор_FB
             get
             {
                 if (!IsActual)
-                    if (Connection.Selectlanguage == languages.RUS)
+                    if (Connection.Selectlanguage == languages.RU)
                         return "н/д";
                     else return "n/a";
 

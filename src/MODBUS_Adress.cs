@@ -31,7 +31,7 @@ namespace Конфигуратор_FB
             catch
             {
                 // Any language other than RUS or SPA gets the English warning.
-                if (Connection.Selectlanguage == languages.RUS) { MessageBox.Show("Значение должно находиться в диапазоне 1-247", "Modbus адрес ", MessageBoxButtons.OK); }
+                if (Connection.Selectlanguage == languages.RU) { MessageBox.Show("Значение должно находиться в диапазоне 1-247", "Modbus адрес ", MessageBoxButtons.OK); }
                 else if (Connection.Selectlanguage == languages.SPA) { MessageBox.Show("Dirección de dispositivo incorrecta (rango 1-247)", "Dirección Modbus ", MessageBoxButtons.OK); }
                 else { MessageBox.Show("Incorrect device address (range 1-247)", "Modbus address ", MessageBoxButtons.OK); }
             }
@@ -41,7 +41,7 @@ namespace Конфигуратор_FB
         {
             // Captions are set here from the chosen language, replacing the designer's Russian
             // texts.
-            if (Connection.Selectlanguage == languages.RUS)
+            if (Connection.Selectlanguage == languages.RU)
             {
                 SetRU();
             }

@@ -406,8 +406,7 @@ namespace Конфигуратор_FB
                 {
                     throw new Exception("Файл не найден");
                 }
-                ExcelPackage.License.SetNonCommercialOrganization("<AlvaLix>");
-                ExcelPackage package = new ExcelPackage(FileName);
+                ExcelPackage package = new ExcelPackage(new FileInfo(FileName));
                 // New rows start after the last contiguous filled row of column A on the first
                 // sheet.
                 int StartPosition = GetLastContiguousCell(package.Workbook.Worksheets[0].Cells)+1;
@@ -431,7 +430,6 @@ namespace Конфигуратор_FB
             }
             catch
             {
-                ExcelPackage.License.SetNonCommercialOrganization("<AlvaLix>");
                 var package = new ExcelPackage();
                 var worksheet = package.Workbook.Worksheets.Add("MonAKB");
                 var RecordsCount = 1;

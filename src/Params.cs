@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MODBUS;
+using static Конфигуратор_FB.MODBUS;
 
 namespace Конфигуратор_FB
 {
