@@ -5,6 +5,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace Конфигуратор_FB
 {
@@ -142,7 +143,7 @@ namespace Конфигуратор_FB
             ReadParameters(Device);
             ReadLogPage(Device);
             if (PassRequests > 0)
-                State.PacketInfo = PassError ?? Lang("Среднее время запроса: ", "Average request time: ", "Tiempo medio de solicitud: ") + State.AverageRequestTime.ToString("F0") + Lang(" мс", " ms", " ms");
+                State.PacketInfo = PassError ?? Lang("Среднее время запроса: ", "Average request time: ", "Tiempo medio de solicitud: ") + State.AverageRequestTime.ToString("F1") + Lang(" мс", " ms", " ms");
         }
 
         static void WriteSettings(DehumidifierV1 Device)
@@ -216,7 +217,12 @@ namespace Конфигуратор_FB
                 // Первая запись страницы неверна - конец записанного журнала, повтор через RequestPeriod
                 Buffer.LastRespone = DateTime.Now;
             }
-            MonLog.SaveDataXLS();
+            // EPPlus подбирает ширину столбцов через System.Drawing, а под Mono она не терпит
+            // одновременной отрисовки окна: при открытом окне выгрузка идёт в его потоке.
+            if (MonLog.FileData.Count >= 1000 && Application.OpenForms.Count > 0)
+                Application.OpenForms[0].BeginInvoke((Action)(() => { lock (MonLog.DataLock) MonLog.SaveDataXLS(); }));
+            else
+                MonLog.SaveDataXLS();
         }
 
         /// <summary>

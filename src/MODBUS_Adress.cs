@@ -12,7 +12,7 @@ namespace Конфигуратор_FB
 
         private void Adess_NOK_Click(object sender, EventArgs e)
         {
-            ActiveForm.Close();
+            Close();
         }
 
         private void Adess_OK_Click(object sender, EventArgs e)
@@ -26,7 +26,7 @@ namespace Конфигуратор_FB
                 // and the dialog stays open.
                 if (Num < 1 || Num > 247) { throw new Exception(); }
                 Connection.MODBUSAdress = Num;
-                ActiveForm.Close();
+                Close();
             }
             catch
             {

@@ -12,7 +12,7 @@ namespace Конфигуратор_FB
 
         private void TCP_NOK_Click(object sender, EventArgs e)
         {
-                ActiveForm.Close();
+                Close();
         }
 
         private void TCP_OK_Click(object sender, EventArgs e)
@@ -28,7 +28,7 @@ namespace Конфигуратор_FB
                 // COM and TCP are switched together, so only one connection mode is enabled.
                 Connection.COMConnectionEnable = false;
                 Connection.TCPConnectionEnable = true;
-                ActiveForm.Close();
+                Close();
             }
             catch
             {

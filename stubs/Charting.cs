@@ -124,9 +124,19 @@ namespace System.Windows.Forms.DataVisualization.Charting
             List<DataPoint> all = Series.SelectMany(s => s.Points).ToList();
             if (ChartAreas.Count == 0 || all.Count == 0)
                 return;
-            ChartArea area = ChartAreas[0];
             Graphics g = e.Graphics;
-            int legendHeight = Legends.Count > 0 ? Font.Height + 8 : 0;
+            ChartArea area = ChartAreas[0];
+            // Legend entries run in rows across the bottom of the control
+            List<RectangleF> entries = new List<RectangleF>();
+            float entryX = 70, entryY = 0;
+            foreach (Series series in Series)
+            {
+                float width = 30 + g.MeasureString(series.Name, Font).Width;
+                if (entryX + width > ClientSize.Width && entryX > 70) { entryX = 70; entryY += Font.Height + 4; }
+                entries.Add(new RectangleF(entryX, entryY, width, Font.Height));
+                entryX += width;
+            }
+            int legendHeight = Legends.Count > 0 ? (int)entryY + Font.Height + 8 : 0;
             Rectangle plot = new Rectangle(70, 25, ClientSize.Width - 140, ClientSize.Height - 75 - legendHeight);
             if (plot.Width <= 0 || plot.Height <= 0)
                 return;
@@ -173,13 +183,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
             if (Legends.Count > 0)
             {
-                float x = plot.Left, y = ClientSize.Height - legendHeight;
-                foreach (Series series in Series)
+                float top = ClientSize.Height - legendHeight;
+                for (int i = 0; i < entries.Count; i++)
                 {
-                    using (SolidBrush brush = new SolidBrush(ColorOf(series)))
-                        g.FillRectangle(brush, x, y + 4, 12, 8);
-                    g.DrawString(series.Name, Font, Brushes.Black, x + 16, y);
-                    x += 30 + g.MeasureString(series.Name, Font).Width;
+                    using (SolidBrush brush = new SolidBrush(ColorOf(Series[i])))
+                        g.FillRectangle(brush, entries[i].X, top + entries[i].Y + 4, 12, 8);
+                    g.DrawString(Series[i].Name, Font, Brushes.Black, entries[i].X + 16, top + entries[i].Y);
                 }
             }
         }
