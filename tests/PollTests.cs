@@ -102,6 +102,25 @@ namespace Конфигуратор_FB.Tests
             }
         }
 
+        [Fact]
+        public void SetTimeWritesTheClockRegisters()
+        {
+            WorkIn();
+            using (var device = new DeviceStandIn("--code 0x0104"))
+            using (var form = new MainForm())
+            {
+                MODBUS.Dehumidifier.SetVPN1000Params();
+                PollFrom(device.Port);
+                Assert.True(WaitFor(() => MODBUS.State.Status && MODBUS.State.ReceivePacketCount > 0));
+
+                Assert.Null(MessageOf(() => Call(form, "параметрыToolStripMenuItem_Click", null, EventArgs.Empty)));
+                Assert.True(WaitFor(() => device.Output.Contains("write holding 26 = 1")));
+                List<string> writes = device.Output.Where(l => l.StartsWith("write")).Select(l => l.Split(' ')[2]).ToList();
+                Assert.Equal(new[] { "26", "19", "20", "21", "22", "23", "24", "26", "26" }, writes);
+                Assert.Contains($"write holding 19 = {DateTime.Now.Year - 2000}", device.Output);
+            }
+        }
+
         /// <summary>Sends one read of holding 0 through MODBUS.Exchange to a peer that answers with reply.</summary>
         static byte[] Exchange(byte[] reply, out byte[] request)
         {

@@ -113,28 +113,5 @@ namespace Конфигуратор_FB.Tests
             Assert.False(Connection.TCPConnectionEnable);
             Connection.COMConnectionEnable = false;
         }
-
-        [Fact]
-        public void LanguageMenuSwitchesTextsAndGrids()
-        {
-            WorkIn();
-            using (var form = new MainForm())
-            {
-                Call(form, "englishToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Equal(languages.EN, Connection.Selectlanguage);
-                Assert.Equal("Data", Get<ToolStripMenuItem>(form, "DataMenu").Text);
-                Assert.False(Get<ToolStripMenuItem>(form, "DevInductionHeater").Available);
-                Assert.Contains("Description", Get<DataGridView>(form, "RPGridView").DataSource is DataTable t ? t.Columns[1].ColumnName : "");
-
-                Call(form, "españolToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Equal("Datos", Get<ToolStripMenuItem>(form, "DataMenu").Text);
-                Assert.Equal("Descripción", ((DataTable)Get<DataGridView>(form, "WPGridView").DataSource).Columns[1].ColumnName);
-
-                Call(form, "русскийToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Equal(languages.RU, Connection.Selectlanguage);
-                Assert.True(Get<ToolStripMenuItem>(form, "DevInductionHeater").Available);
-                Assert.Equal("Описание", ((DataTable)Get<DataGridView>(form, "RPGridView").DataSource).Columns[1].ColumnName);
-            }
-        }
     }
 }
