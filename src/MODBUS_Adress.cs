@@ -30,7 +30,7 @@ namespace Конфигуратор_FB
             }
             catch
             {
-                // Any language other than RUS or SPA gets the English warning.
+                // Any language other than RU or SPA gets the English warning.
                 if (Connection.Selectlanguage == languages.RU) { MessageBox.Show("Значение должно находиться в диапазоне 1-247", "Modbus адрес ", MessageBoxButtons.OK); }
                 else if (Connection.Selectlanguage == languages.SPA) { MessageBox.Show("Dirección de dispositivo incorrecta (rango 1-247)", "Dirección Modbus ", MessageBoxButtons.OK); }
                 else { MessageBox.Show("Incorrect device address (range 1-247)", "Modbus address ", MessageBoxButtons.OK); }
