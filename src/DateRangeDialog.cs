@@ -15,14 +15,20 @@ namespace Конфигуратор_FB
 
         public DateTime StartDate
         {
-            get { return StartPicker.Value; }
+            get { return WholeSeconds(StartPicker.Value); }
             set { StartPicker.Value = value; }
         }
 
         public DateTime EndDate
         {
-            get { return EndPicker.Value; }
+            get { return WholeSeconds(EndPicker.Value); }
             set { EndPicker.Value = value; }
+        }
+
+        // Пикеры показывают целые секунды; доли секунды, оставшиеся от DateTime.Now, отбрасываются
+        static DateTime WholeSeconds(DateTime date)
+        {
+            return date.AddTicks(-(date.Ticks % TimeSpan.TicksPerSecond));
         }
     }
 }

@@ -162,7 +162,7 @@ namespace Конфигуратор_FB.Tests
                 Answering(() => Call(viewer, "DateRangeMenuItem_Click", null, EventArgs.Empty), form =>
                 {
                     var dialog = (DateRangeDialog)form;
-                    dialog.StartDate = new DateTime(2026, 1, 1, 10, 1, 0);
+                    dialog.StartDate = new DateTime(2026, 1, 1, 10, 1, 0).AddMilliseconds(400);
                     dialog.EndDate = new DateTime(2026, 1, 1, 10, 2, 0);
                     dialog.DialogResult = DialogResult.OK;
                 });
