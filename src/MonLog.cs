@@ -257,9 +257,9 @@ namespace Конфигуратор_FB
                         }
                         else
                         {
-                            // A record whose address field reads 0xFFFF gets the address computed
-                            // from its position instead.
-                            if (ErrorRecord.MemAddress == 0xFFFF)
+                            // A record whose address field reads all ones (0xFFFFFFFF) gets the
+                            // address computed from its position instead.
+                            if (ErrorRecord.MemAddress == 0xFFFFFFFF)
                             {
                                 ErrorRecord.MemAddress = ReadAddress + (uint)(RecordLength * i);
                             }
@@ -309,7 +309,7 @@ namespace Конфигуратор_FB
             List<MonLog> ListErrorsData = DeviceData.Where(m => !m.IsValid).ToList();
             DeviceData = ListData.Concat(ListErrorsData).ToList();
             DeviceData = DeviceData.GroupBy(p => p.MemAddress).Select(g => g.First()).ToList();
-            if (DeviceData.Count == 0)
+            if (!DeviceData.Any(v => v.IsValid))
                 return;
             try
             {
@@ -320,12 +320,11 @@ namespace Конфигуратор_FB
             }
             catch { }
 
-            // The file name comes from the first valid record's device id. If every record is
-            // invalid, First throws here.
-            using (FileStream fs = new FileStream(Directory.GetCurrentDirectory() + "\\MonLog\\Data_" + DeviceData.Where(v => v.IsValid).First().DeviceIdentifier + ".json", FileMode.OpenOrCreate))
+            // The file name comes from the first valid record's device id; with no valid record
+            // nothing is saved.
+            using (FileStream fs = new FileStream(Directory.GetCurrentDirectory() + "\\MonLog\\Data_" + DeviceData.Where(v => v.IsValid).First().DeviceIdentifier + ".json", FileMode.Create))
             {
-                // OpenOrCreate does not truncate, so a shorter JSON than the existing file leaves
-                // old trailing bytes.
+                // Create truncates, so a shorter JSON replaces the whole file.
                 JsonSerializer.Serialize(fs, DeviceData);
             }
         }
@@ -430,6 +429,10 @@ namespace Конфигуратор_FB
             }
             catch
             {
+                // An existing workbook that could not be added to is kept whole, and FileData is
+                // kept for a later try.
+                if (File.Exists(FileName))
+                    return;
                 var package = new ExcelPackage();
                 var worksheet = package.Workbook.Worksheets.Add("MonAKB");
                 var RecordsCount = 1;

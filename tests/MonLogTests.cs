@@ -72,6 +72,12 @@ namespace Конфигуратор_FB.Tests
             Assert.Equal(96u, MonLog.DataStream(Page(Record(0, Time, 0)), false, 0));
             Assert.Equal(3, MonLog.DeviceData.Count);
             Assert.True(MonLog.CheckAddressSequence());
+
+            // A shorter log replaces the whole file.
+            MonLog.DeviceData = MonLog.DeviceData.Take(1).ToList();
+            MonLog.SaveData();
+            ClearLog();
+            Assert.Equal(32u, MonLog.DataStream(Page(Record(0, Time, 0)), false, 0));
         }
 
         [Fact]
@@ -99,7 +105,15 @@ namespace Конфигуратор_FB.Tests
                 ExcelWorksheet sheet = package.Workbook.Worksheets.First();
                 Assert.Equal("MemAddress", sheet.Cells[1, 1].Value);
                 Assert.Equal(2001, sheet.Dimension.End.Row);
+                package.SaveAs(new FileInfo(Path.Combine(dir, "Data_16.xlsx")), "password");
             }
+
+            // A workbook that cannot be opened keeps its rows, and the batch waits.
+            Add(1000);
+            MonLog.SaveDataXLS();
+            Assert.Equal(1000, MonLog.FileData.Count);
+            using (var package = new ExcelPackage(new FileInfo(Path.Combine(dir, "Data_16.xlsx")), "password"))
+                Assert.Equal(2001, package.Workbook.Worksheets.First().Dimension.End.Row);
         }
 
         static MonLogViewer Viewer(params MonLog[] logs)
