@@ -354,6 +354,7 @@ namespace Конфигуратор_FB
 			columnMenuItems["IsValid"].Checked = false;
 
 			// Применяем изменения сразу
+			LoadColumnSettings();
 			ApplyFilters();
 		}
 		/// <summary>
@@ -412,6 +413,8 @@ namespace Конфигуратор_FB
 				if (columnName != null && columns.TryGetValue(columnName, out var column))
 				{
 					column.Visible = menuItem.Checked;
+					// A copy in the grid's context menu hands its state to the item it copies.
+					columnMenuItems[columnName].Checked = menuItem.Checked;
 				}
 			}
 		}
@@ -647,10 +650,13 @@ namespace Конфигуратор_FB
 		{
 			try
 			{
-				if (this.filteredLogs == null || this.filteredLogs.Count == 0 || tabControl1.SelectedTab != tabPage2)
+				if (this.filteredLogs == null || tabControl1.SelectedTab != tabPage2)
 					return;
 
+				// Cleared first, so filters that match no record leave an empty chart.
 				this.chart.Series.Clear();
+				if (this.filteredLogs.Count == 0)
+					return;
 
 				// Points are plotted in date order, whatever order the grid currently shows.
 				var sortedLogs = this.filteredLogs.OrderBy(x => x.Date).ToList();
@@ -801,9 +807,10 @@ namespace Конфигуратор_FB
 			stats.AppendLine($"Последняя запись: {lastRecord:dd.MM.yyyy HH:mm:ss}");
 			stats.AppendLine();
 			stats.AppendLine("Время работы:");
-			stats.AppendLine($"- Нормальное состояние: {normalTime:hh\\:mm\\:ss}");
-			stats.AppendLine($"- Режим перегрузки: {overloadTime:hh\\:mm\\:ss}");
-			stats.AppendLine($"- Критическое состояние: {criticalTime:hh\\:mm\\:ss}");
+			// Hours are counted in full, so 26 hours show as 26:00:00.
+			stats.AppendLine($"- Нормальное состояние: {(int)normalTime.TotalHours:00}:{normalTime:mm\\:ss}");
+			stats.AppendLine($"- Режим перегрузки: {(int)overloadTime.TotalHours:00}:{overloadTime:mm\\:ss}");
+			stats.AppendLine($"- Критическое состояние: {(int)criticalTime.TotalHours:00}:{criticalTime:mm\\:ss}");
 
 			MessageBox.Show(stats.ToString(), "Статистика",
 				MessageBoxButtons.OK, MessageBoxIcon.Information);

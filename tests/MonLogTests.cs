@@ -166,6 +166,32 @@ namespace Конфигуратор_FB.Tests
                 Assert.Contains("- Режим перегрузки: 00:15:00", text);
                 Assert.Contains("- Критическое состояние: 00:10:00", text);
             }
+            using (MonLogViewer viewer = Viewer(Log(0, 0), Log(0, 26 * 60)))
+                Assert.Contains("- Нормальное состояние: 26:00:00", MessageOf(() => Call(viewer, "ShowStatistics")));
+        }
+
+        [Fact]
+        public void ColumnMenusShowAndHideColumns()
+        {
+            using (MonLogViewer viewer = Viewer(Log(0, 0)))
+            {
+                var columns = Get<Dictionary<string, DataGridViewColumn>>(viewer, "columns");
+                ContextMenuStrip contextMenu = Get<DataGridView>(viewer, "dataGridView1").ContextMenuStrip;
+                void ClickInContextMenu(string text)
+                {
+                    Call(contextMenu, "OnOpening", new CancelEventArgs());
+                    contextMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+                }
+                ClickInContextMenu("Ток");
+                Assert.False(columns["BatCurrent"].Visible);
+                ClickInContextMenu("Ток");
+                Assert.True(columns["BatCurrent"].Visible);
+
+                ClickInContextMenu("Ток");
+                var filterMenu = viewer.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(i => i.Text == "Фильтр");
+                filterMenu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Сбросить фильтры").PerformClick();
+                Assert.True(columns["BatCurrent"].Visible);
+            }
         }
 
         [Fact]
