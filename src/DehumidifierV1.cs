@@ -33,9 +33,8 @@ namespace Конфигуратор_FB
             // exist.
             using (System.IO.StreamWriter file = new System.IO.StreamWriter("DataLog.txt", true))
             {
-                // The write is started but not awaited before the using block disposes the writer.
-                // Keep this in mind before changing how or when the writer is disposed.
-                file.WriteLineAsync(data);
+                // The line is written before the using block disposes the writer.
+                file.WriteLine(data);
             }
         }
 

@@ -200,9 +200,10 @@ namespace Конфигуратор_FB
             {
                 try
                 {
-                    // First throws when no read-only parameter at address 102 matches. The inner
-                    // catch swallows that, so detection is simply retried on the next tick.
-                    MODBUSParameter VersionParameter = (from p in MODBUS.Dehumidifier.ModbusParameters where p.WriteFunction == MODBUSFunctions.Null where p.Adress == 102 where p.LastRespone < DateTime.Now.AddSeconds(5) select p).First();
+                    // First throws when no read-only parameter at address 102 was answered in the
+                    // last 5 s. The inner catch swallows that, so detection is simply retried on the
+                    // next tick.
+                    MODBUSParameter VersionParameter = (from p in MODBUS.Dehumidifier.ModbusParameters where p.WriteFunction == MODBUSFunctions.Null where p.Adress == 102 where p.LastRespone > DateTime.Now.AddSeconds(-5) select p).First();
                     // Detection happens once. After a known version code, DeviceDetected stays
                     // true, so a device picked later from the menu is not overridden. An unknown
                     // code leaves detection open.
@@ -334,7 +335,10 @@ namespace Конфигуратор_FB
             }
             catch (Exception Ex)
             {
+                // The timer waits while the message is shown, so a repeating error shows one box.
+                timer1.Stop();
                 MessageBox.Show(Ex.Message);
+                timer1.Start();
             }
         }
 

@@ -32,8 +32,9 @@ namespace Конфигуратор_FB
                 Stream stream = File.Open(filename, FileMode.Create);
                 //создаем SOAP-сериализатор
                 SoapFormatter formatter = new SoapFormatter();
-                //копируем значения
-                formatter.Serialize(stream, dump);
+                //копируем значения; поток закрывается и при ошибке
+                using (stream)
+                    formatter.Serialize(stream, dump);
                 //закрываем поток
                 stream.Close();
                 return true;
@@ -60,8 +61,9 @@ namespace Конфигуратор_FB
                 Stream stream = File.Open(filename, FileMode.Open);
                 //создаем SOAP-сериализатор				
                 SoapFormatter formatter = new SoapFormatter();
-                //копируем значения
-                dump = (formatter.Deserialize(stream)) as object[,];                
+                //копируем значения; поток закрывается и при ошибке
+                using (stream)
+                    dump = (formatter.Deserialize(stream)) as object[,];
                 //закрываем поток
                 stream.Close();
                
