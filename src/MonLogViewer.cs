@@ -21,6 +21,7 @@ namespace Конфигуратор_FB
 		private DateTime? currentStartDate = null;
 		private DateTime? currentEndDate = null;
 		private string columnVisibilitySettings = "";
+		private Font boldFont; // Один жирный шрифт на все критические ячейки
 		private BindingList<MonLog> originalLogs; // Все данные
 		private BindingList<MonLog> filteredLogs; // Отфильтрованные данные
 		private Dictionary<string, PropertyInfo> propertyCache = new Dictionary<string, PropertyInfo>();
@@ -217,7 +218,7 @@ namespace Конфигуратор_FB
 					// Critical colouring wins over Overload when a record has both flags.
 					e.CellStyle.BackColor = Color.Red;
 					e.CellStyle.ForeColor = Color.White;
-					e.CellStyle.Font = new Font(dataGridView1.Font, FontStyle.Bold);
+					e.CellStyle.Font = boldFont ?? (boldFont = new Font(dataGridView1.Font, FontStyle.Bold));
 				}
 				else if (log.Overload)
 				{
