@@ -184,14 +184,14 @@ namespace Конфигуратор_FB
             this.WriteToolStripMenuItem.Name = "WriteToolStripMenuItem";
             this.WriteToolStripMenuItem.Size = new System.Drawing.Size(184, 22);
             this.WriteToolStripMenuItem.Text = "Записать уставки";
-            this.WriteToolStripMenuItem.Click += new System.EventHandler(this.ОчиститьToolStripMenuItem_Click);
+            this.WriteToolStripMenuItem.Click += new System.EventHandler(this.WriteToolStripMenuItem_Click);
             // 
             // ClearToolStripMenuItem
             // 
             this.ClearToolStripMenuItem.Name = "ClearToolStripMenuItem";
             this.ClearToolStripMenuItem.Size = new System.Drawing.Size(184, 22);
             this.ClearToolStripMenuItem.Text = "Сбросить уставки";
-            this.ClearToolStripMenuItem.Click += new System.EventHandler(this.установитьВремяToolStripMenuItem_Click);
+            this.ClearToolStripMenuItem.Click += new System.EventHandler(this.ClearToolStripMenuItem_Click);
             // 
             // TimeSetToolStripMenuItem
             // 
@@ -199,21 +199,21 @@ namespace Конфигуратор_FB
             this.TimeSetToolStripMenuItem.Name = "TimeSetToolStripMenuItem";
             this.TimeSetToolStripMenuItem.Size = new System.Drawing.Size(184, 22);
             this.TimeSetToolStripMenuItem.Text = "Установить время";
-            this.TimeSetToolStripMenuItem.Click += new System.EventHandler(this.параметрыToolStripMenuItem_Click);
+            this.TimeSetToolStripMenuItem.Click += new System.EventHandler(this.TimeSetToolStripMenuItem_Click);
             // 
             // ParamsToolStripMenuItem
             // 
             this.ParamsToolStripMenuItem.Name = "ParamsToolStripMenuItem";
             this.ParamsToolStripMenuItem.Size = new System.Drawing.Size(184, 22);
             this.ParamsToolStripMenuItem.Text = "Список параметров";
-            this.ParamsToolStripMenuItem.Click += new System.EventHandler(this.параметрыToolStripMenuItem1_Click);
+            this.ParamsToolStripMenuItem.Click += new System.EventHandler(this.ParamsToolStripMenuItem_Click);
             // 
             // ChartMenuItem
             // 
             this.ChartMenuItem.Name = "ChartMenuItem";
             this.ChartMenuItem.Size = new System.Drawing.Size(184, 22);
             this.ChartMenuItem.Text = "Построить график";
-            this.ChartMenuItem.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.ChartMenuItem.Click += new System.EventHandler(this.ChartMenuItem_Click);
             // 
             // monLogViewerToolStripMenuItem
             // 
@@ -230,7 +230,7 @@ namespace Конфигуратор_FB
             this.OboutMenu.Name = "OboutMenu";
             this.OboutMenu.Size = new System.Drawing.Size(94, 20);
             this.OboutMenu.Text = "О программе";
-            this.OboutMenu.Click += new System.EventHandler(this.ЗадатьВремяToolStripMenuItem_Click);
+            this.OboutMenu.Click += new System.EventHandler(this.OboutMenu_Click);
             // 
             // языкToolStripMenuItem
             // 
@@ -403,7 +403,7 @@ namespace Конфигуратор_FB
             this.WPGridView.TabIndex = 1;
             this.WPGridView.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.WPGridView_CellBeginEdit);
             this.WPGridView.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.WPGridView_CellEndEdit);
-            this.WPGridView.CellParsing += new System.Windows.Forms.DataGridViewCellParsingEventHandler(this.dataGridView2_CellParsing);
+            this.WPGridView.CellParsing += new System.Windows.Forms.DataGridViewCellParsingEventHandler(this.WPGridView_CellParsing);
             this.WPGridView.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.WPGridView_CellValueChanged);
             this.WPGridView.SelectionChanged += new System.EventHandler(this.WPGridView_SelectionChanged);
             // 

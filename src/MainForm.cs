@@ -117,17 +117,16 @@ namespace Конфигуратор_FB
         }
 
         /// <summary>
-        /// Wired to WriteToolStripMenuItem (write settings). Raising WriteEnable sends the pending
-        /// writes, and the UI thread then sleeps 1 s.
+        /// Raising WriteEnable sends the pending writes, and the UI thread then sleeps 1 s.
         /// </summary>
-        private void ОчиститьToolStripMenuItem_Click(object sender, EventArgs e)
+        private void WriteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             MODBUS.WriteEnable = true;
             Thread.Sleep(1000);
             WPGridView.ClearSelection();
         }
 
-        private void ЗадатьВремяToolStripMenuItem_Click(object sender, EventArgs e)
+        private void OboutMenu_Click(object sender, EventArgs e)
         {
             
         }
@@ -372,7 +371,7 @@ namespace Конфигуратор_FB
             }
         }
 
-        private void dataGridView2_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
+        private void WPGridView_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
         {
         }
 
@@ -424,9 +423,9 @@ namespace Конфигуратор_FB
         }
 
         /// <summary>
-        /// Wired to ClearToolStripMenuItem (reset settings). It drops all pending write flags.
+        /// Drops all pending write flags.
         /// </summary>
-        private void установитьВремяToolStripMenuItem_Click(object sender, EventArgs e)
+        private void ClearToolStripMenuItem_Click(object sender, EventArgs e)
         {
             MODBUS.Dehumidifier.ClearAllWriteFlag();
             WPGridView.ClearSelection();
@@ -443,7 +442,7 @@ namespace Конфигуратор_FB
         /// deadline, taken once here, covers both waits together. The waits sleep on the UI thread,
         /// so Timer1_Tick and the rest of the form are frozen until they end.
         /// </summary>
-        private void параметрыToolStripMenuItem_Click(object sender, EventArgs e)
+        private void TimeSetToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Ожидание возможности записи
             DateTime WriteEnb = DateTime.Now.AddSeconds(10);
@@ -489,7 +488,7 @@ namespace Конфигуратор_FB
             MODBUS.WriteEnable = true;
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void ChartMenuItem_Click(object sender, EventArgs e)
         {
             ChartForm Form = new ChartForm();
             Form.Show();
@@ -727,7 +726,7 @@ namespace Конфигуратор_FB
             Form.Show();
         }
 
-        private void параметрыToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void ParamsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Params Form = new Params();
             Form.Show();

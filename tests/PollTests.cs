@@ -113,7 +113,7 @@ namespace Конфигуратор_FB.Tests
                 PollFrom(device.Port);
                 Assert.True(WaitFor(() => MODBUS.State.Status && MODBUS.State.ReceivePacketCount > 0));
 
-                Assert.Null(MessageOf(() => Call(form, "параметрыToolStripMenuItem_Click", null, EventArgs.Empty)));
+                Assert.Null(MessageOf(() => Call(form, "TimeSetToolStripMenuItem_Click", null, EventArgs.Empty)));
                 Assert.True(WaitFor(() => device.Output.Contains("write holding 26 = 1")));
                 List<string> writes = device.Output.Where(l => l.StartsWith("write")).Select(l => l.Split(' ')[2]).ToList();
                 Assert.Equal(new[] { "26", "19", "20", "21", "22", "23", "24", "26", "26" }, writes);
