@@ -3,7 +3,7 @@ using System.IO.Ports;
 namespace Конфигуратор_FB
 {
     /// <summary>
-    /// Языки интерфейса. RU = 0: ModbusDevice сравнивает (int)Connection.Selectlanguage с 0.
+    /// Языки интерфейса.
     /// </summary>
     public enum languages
     {

@@ -23,16 +23,15 @@ namespace Конфигуратор_FB
         {
             // Formats a write function code as hex, or "н/д"/"n/a" when the parameter has no write
             // function (MODBUSFunctions.Null).
-            string GWR(byte wr)
+            string WriteFunctionText(byte wr)
             {
                 if (wr != MODBUSFunctions.Null) return "0x" + wr.ToString("X");
-                else return (int)Connection.Selectlanguage == 0 ? "н/д" : "n/a";
+                else return Connection.Selectlanguage == languages.RU ? "н/д" : "n/a";
             }
 
             DataTable _table = new DataTable();
-            List<MODBUSParameter> mlist = ModbusParameters;
 
-            if ((int)Connection.Selectlanguage == 0)
+            if (Connection.Selectlanguage == languages.RU)
             {
                 _table.TableName = "Таблица параметров";
                 _table.Columns.Add("Адрес", typeof(string));
@@ -72,7 +71,7 @@ namespace Конфигуратор_FB
                 _table.Columns.Add("Description", typeof(string));
             }
 
-            foreach (MODBUSParameter p in mlist)
+            foreach (MODBUSParameter p in ModbusParameters)
             {
                 // Hidden parameters appear only when Connection.DM is set.
                 if (Connection.DM || !p.Hidden)
@@ -88,7 +87,7 @@ namespace Конфигуратор_FB
                         // "0x100".
                         _row.ItemArray = new object[] { "0x" + p.Adress.ToString("X"), 
                                                     "0x" + p.ReadFunction.ToString("X"),
-                                                    GWR(p.WriteFunction), 
+                                                    WriteFunctionText(p.WriteFunction), 
                                                     p.RequestPeriod.ToString(), 
                                                     p.RMinimum.ToString(),
                                                     p.RMaximum.ToString(), 
@@ -96,11 +95,11 @@ namespace Конфигуратор_FB
                                                     p.UnitEN,
                                                     p.DescriptionSPA};
                     }
-                    else if ((int)Connection.Selectlanguage != 0 && p.DescriptionEN != null)
+                    else if (Connection.Selectlanguage != languages.RU && p.DescriptionEN != null)
                     {
                         _row.ItemArray = new object[] { "0x" + p.Adress.ToString("X"),
                                                     "0x" + p.ReadFunction.ToString("X"),
-                                                    GWR(p.WriteFunction),
+                                                    WriteFunctionText(p.WriteFunction),
                                                     p.RequestPeriod.ToString(),
                                                     p.RMinimum.ToString(),
                                                     p.RMaximum.ToString(),
@@ -112,7 +111,7 @@ namespace Конфигуратор_FB
                     {
                         _row.ItemArray = new object[] { "0x" + p.Adress.ToString("X"),
                                                     "0x" + p.ReadFunction.ToString("X"),
-                                                    GWR(p.WriteFunction),
+                                                    WriteFunctionText(p.WriteFunction),
                                                     p.RequestPeriod.ToString(),
                                                     p.RMinimum.ToString(),
                                                     p.RMaximum.ToString(),
@@ -187,9 +186,8 @@ namespace Конфигуратор_FB
 
 
 
-            // The language test compares with 0 as an int for Russian and with languages.SPA for
-            // Spanish; any other value gives English.
-            if ((int)Connection.Selectlanguage == 0)
+            // Any language other than Russian or Spanish gives English.
+            if (Connection.Selectlanguage == languages.RU)
             {
                 _table.TableName = "Параметры";
                 _table.Columns.Add("Адрес", typeof(string));
@@ -247,7 +245,7 @@ namespace Конфигуратор_FB
                         {
                             _row.ItemArray = new object[] { "0x" + p.Adress.ToString("X"), p.DescriptionSPA, p.ValueDetermination, p.UnitEN };
                         }
-                        else if ((int)Connection.Selectlanguage != 0 && p.DescriptionEN != null)
+                        else if (Connection.Selectlanguage != languages.RU && p.DescriptionEN != null)
                         {
                             _row.ItemArray = new object[] { "0x" + p.Adress.ToString("X"), p.DescriptionEN, p.ValueDetermination, p.UnitEN };
                         }
@@ -263,7 +261,7 @@ namespace Конфигуратор_FB
                         {
                             _row.ItemArray = new object[] { "0x" + p.Adress.ToString("X"), p.DescriptionSPA, p.ValueDetermination, p.UnitEN, p.WriteValue, p.RMinimum.ToString(), p.RMaximum.ToString() };
                         }
-                        else if ((int)Connection.Selectlanguage != 0 && p.DescriptionEN != null)
+                        else if (Connection.Selectlanguage != languages.RU && p.DescriptionEN != null)
                         {
                             _row.ItemArray = new object[] { "0x" + p.Adress.ToString("X"), p.DescriptionEN, p.ValueDetermination, p.UnitEN, p.WriteValue, p.RMinimum.ToString(), p.RMaximum.ToString() };
                         }
