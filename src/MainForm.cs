@@ -446,7 +446,7 @@ namespace Конфигуратор_FB
         {
             // Ожидание возможности записи
             DateTime WriteEnb = DateTime.Now.AddSeconds(10);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)26, 0);
+            MODBUS.Dehumidifier.SetWriteValue(26, 0);
             MODBUS.WriteEnable = true;
             // WriteEnable is cleared elsewhere once the queued write has gone out. Polling it is
             // the only sign here that the write finished.
@@ -463,13 +463,13 @@ namespace Конфигуратор_FB
             // The time is stamped 3 s ahead of now. Year is stored as year minus 2000, so a year
             // ending in 07 is sent as 7.
             DateTime WRTime = DateTime.Now.AddSeconds(3);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)19, WRTime.Year - 2000);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)20, WRTime.Month);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)21, WRTime.Day);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)22, WRTime.Hour);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)23, WRTime.Minute);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)24, WRTime.Second);
-            MODBUS.Dehumidifier.SetWriteValue((ushort)26, 0);
+            MODBUS.Dehumidifier.SetWriteValue(19, WRTime.Year - 2000);
+            MODBUS.Dehumidifier.SetWriteValue(20, WRTime.Month);
+            MODBUS.Dehumidifier.SetWriteValue(21, WRTime.Day);
+            MODBUS.Dehumidifier.SetWriteValue(22, WRTime.Hour);
+            MODBUS.Dehumidifier.SetWriteValue(23, WRTime.Minute);
+            MODBUS.Dehumidifier.SetWriteValue(24, WRTime.Second);
+            MODBUS.Dehumidifier.SetWriteValue(26, 0);
             MODBUS.WriteEnable = true;
             
             // Ожидание записи времени
@@ -484,7 +484,7 @@ namespace Конфигуратор_FB
             }
             // This last write of 26 is sent without waiting, and no failure message is shown for
             // it.
-            MODBUS.Dehumidifier.SetWriteValue((ushort)26, 1);
+            MODBUS.Dehumidifier.SetWriteValue(26, 1);
             MODBUS.WriteEnable = true;
         }
 

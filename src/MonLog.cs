@@ -104,8 +104,6 @@ namespace Конфигуратор_FB
             if (logs == null || logs.Count < 2)
                 return true;
 
-            if (logs.Count < 2)
-                return true;
             // Each record must sit exactly RecordLength (32) bytes after the previous one, so
             // addresses 0x100, 0x120, 0x140 pass. The sum is done in ulong so an address near
             // uint.MaxValue cannot wrap around and match.
@@ -287,7 +285,7 @@ namespace Конфигуратор_FB
                 {
                     DeviceData = JsonSerializer.Deserialize<List<MonLog>>(fs);
                     CheckAddressSequence();
-                    res = (uint)DeviceData.Where(a => a.IsValid).Last().MemAddress + (uint)RecordLength;
+                    res = DeviceData.Where(a => a.IsValid).Last().MemAddress + (uint)RecordLength;
                     return res;
                 }
             }
@@ -330,7 +328,6 @@ namespace Конфигуратор_FB
         }
         /// <summary>
         /// Returns the last row of the unbroken run of non-empty cells going down from beginCell.
-        /// Only the column result is used.
         /// </summary>
         static int GetLastContiguousCell(ExcelRange beginCell)
         {
@@ -338,7 +335,6 @@ namespace Конфигуратор_FB
             ExcelCellAddress address = new ExcelCellAddress(beginCell.Start.Row, beginCell.Start.Column);
             ExcelCellAddress extentAddress = ws.Dimension.End;
             var v1 = ws.Cells[address.Row, address.Column, extentAddress.Row, address.Column].First(cell => cell.Offset(1, 0).Value == null);   // end of column
-            var v2 = ws.Cells[address.Row, address.Column, address.Row, extentAddress.Column].First(cell => cell.Offset(0, 1).Value == null);   // end of row
             return v1.Start.Row;
         }
         /// <summary>
@@ -420,10 +416,9 @@ namespace Конфигуратор_FB
                     }
                     StartPosition++;
                 }
-                string excelPath = FileName;
-                if (File.Exists(excelPath)) File.Delete(excelPath);
-                File.Create(excelPath).Close();
-                File.WriteAllBytes(excelPath, package.GetAsByteArray());
+                if (File.Exists(FileName)) File.Delete(FileName);
+                File.Create(FileName).Close();
+                File.WriteAllBytes(FileName, package.GetAsByteArray());
                 package.Dispose();
                 FileData.Clear();
             }
@@ -462,10 +457,9 @@ namespace Конфигуратор_FB
                 {
                     worksheet.Column(i).AutoFit();
                 }
-                string excelPath = FileName;
-                if (File.Exists(excelPath)) File.Delete(excelPath);
-                File.Create(excelPath).Close();
-                File.WriteAllBytes(excelPath, package.GetAsByteArray());
+                if (File.Exists(FileName)) File.Delete(FileName);
+                File.Create(FileName).Close();
+                File.WriteAllBytes(FileName, package.GetAsByteArray());
                 package.Dispose();
                 FileData.Clear();
             }
@@ -533,7 +527,7 @@ namespace Конфигуратор_FB
             byte[] Data = new byte[Num];
             for (int i = 0; i < Num; i++)
             {
-                Data[i] = (byte)ByteData[i + Offset];
+                Data[i] = ByteData[i + Offset];
             }
 
             var crc32 = new Nito.HashAlgorithms.CRC32(crc32def);

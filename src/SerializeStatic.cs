@@ -35,8 +35,6 @@ namespace Конфигуратор_FB
                 //копируем значения; поток закрывается и при ошибке
                 using (stream)
                     formatter.Serialize(stream, dump);
-                //закрываем поток
-                stream.Close();
                 return true;
             }
             catch
@@ -64,8 +62,6 @@ namespace Конфигуратор_FB
                 //копируем значения; поток закрывается и при ошибке
                 using (stream)
                     dump = (formatter.Deserialize(stream)) as object[,];
-                //закрываем поток
-                stream.Close();
                
                 //проверяем количество полей
                 if (dump.GetLength(0) != fields.Length)
