@@ -30,13 +30,13 @@ namespace Конфигуратор_FB
     }
     static class MODBUSFunctions
     {
-        public static readonly Byte ReadHoldingRegisters = 0x03;
-        public static readonly Byte ReadInputRegisters = 0x04;
-        public static readonly Byte ForceSingleRegister = 0x06;
-        public static readonly Byte ForceMultipleRegisters = 0x10;
-        public static readonly Byte LoopbackDiagnosticTest = 0x08;
-        public static readonly Byte ReportSlaveID = 0x11;
-        public static readonly Byte Null = 0x00;
+        public const Byte ReadHoldingRegisters = 0x03;
+        public const Byte ReadInputRegisters = 0x04;
+        public const Byte ForceSingleRegister = 0x06;
+        public const Byte ForceMultipleRegisters = 0x10;
+        public const Byte LoopbackDiagnosticTest = 0x08;
+        public const Byte ReportSlaveID = 0x11;
+        public const Byte Null = 0x00;
 
         public static int ResponseLength(Byte[] RequestPacket)
         {
@@ -52,7 +52,7 @@ namespace Конфигуратор_FB
             {
 
 
-                case 0x03:
+                case ReadHoldingRegisters:
                     if (RequestPacket.Length < 6)
                     {
                         if (Connection.Selectlanguage == languages.RU)
@@ -63,7 +63,7 @@ namespace Конфигуратор_FB
                         else throw new Exception("Invalid Modbus request");
                     }
                     return 5 + System.Convert.ToInt32((Int16)(System.Convert.ToInt16(RequestPacket[4]) << 8) + System.Convert.ToUInt16(RequestPacket[5])) * 2;
-                case 0x04:
+                case ReadInputRegisters:
                     if (RequestPacket.Length < 6)
                     {
                         if (Connection.Selectlanguage == languages.RU)
@@ -73,13 +73,13 @@ namespace Конфигуратор_FB
                         else throw new Exception("Invalid Modbus request");
                     }
                     return 5 + System.Convert.ToInt32((Int16)(System.Convert.ToInt16(RequestPacket[4]) << 8) + System.Convert.ToUInt16(RequestPacket[5])) * 2;
-                case 0x06:
+                case ForceSingleRegister:
                     return 8;
-                case 0x08:
+                case LoopbackDiagnosticTest:
                     return RequestPacket.Length + 2;
-                case 0x10:
+                case ForceMultipleRegisters:
                     return 8;
-                case 0x11:
+                case ReportSlaveID:
                     return 6;
                 default:
                     if (Connection.Selectlanguage == languages.RU)
