@@ -45,7 +45,8 @@ namespace Конфигуратор_FB
         /// </summary>
         public void SetWBMDParams1()
         {
-            // The first entry uses a constructor taking count 29 and a handler bound to
+            // The first entry is the log buffer: pages of 112 registers read from input register
+            // 0 after the read address is written to registers 29-30, with a handler bound to
             // MonLog.DataStream, unlike the single-register entries after it. Removing it would
             // drop that handler from this map.
             ModbusParameters = new List<MODBUSParameter>

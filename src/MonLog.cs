@@ -430,7 +430,7 @@ namespace Конфигуратор_FB
                     return;
                 var package = new ExcelPackage();
                 var worksheet = package.Workbook.Worksheets.Add("MonAKB");
-                var RecordsCount = 1;
+                var RowNumber = 1;
                 worksheet.TabColor = Color.Black;
                 worksheet.DefaultRowHeight = 12;
                 worksheet.Row(1).Height = 20;
@@ -443,14 +443,14 @@ namespace Конфигуратор_FB
                     worksheet.Cells[1, i].Value = Data[i - 1].Name;
                 }
                 // Data starts on row 2 because row 1 holds the property-name header.
-                RecordsCount = 2;
+                RowNumber = 2;
                 foreach (MonLog item in FileData)
                 {
                     for (int i = 1; i <= Data.Length; i++)
                     {
-                        worksheet.Cells[RecordsCount, i].Value = Data[i - 1].GetValue(item);
+                        worksheet.Cells[RowNumber, i].Value = Data[i - 1].GetValue(item);
                     }
-                    RecordsCount++;
+                    RowNumber++;
                 }
 
                 for (int i = 1; i <= Data.Length; i++)

@@ -52,7 +52,7 @@ namespace Конфигуратор_FB
 			SetupDataGridView();
 			SetupMenu();
 			LoadColumnSettings();
-			LoadSampleData();
+			LoadDeviceData();
 			ApplyFilters(); // Применяем фильтры после загрузки данных
 			InitializeChartTab();
 			// The chart is rebuilt only when its tab is shown; UpdateChart returns early while the
@@ -238,9 +238,9 @@ namespace Конфигуратор_FB
 			// Главное меню
 			var fileMenu = new ToolStripMenuItem("Файл");
 			var refreshItem = new ToolStripMenuItem("Обновить", null, (s, e) => {
-				// LoadSampleData resets filteredLogs to every record, so ApplyFilters must follow
+				// LoadDeviceData resets filteredLogs to every record, so ApplyFilters must follow
 				// to restore the current date and state filters.
-				LoadSampleData();
+				LoadDeviceData();
 				ApplyFilters();
 			});
 			fileMenu.DropDownItems.Add(refreshItem);
@@ -600,7 +600,7 @@ namespace Конфигуратор_FB
 			this.columns[propertyName] = column;
 		}
 
-		private void LoadSampleData()
+		private void LoadDeviceData()
 		{
 			try
 			{
